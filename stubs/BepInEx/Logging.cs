@@ -1,0 +1,12 @@
+// Stand-in for BepInEx.Logging's ManualLogSource.
+namespace BepInEx.Logging;
+
+public class ManualLogSource
+{
+    public ManualLogSource(string sourceName)
+    {
+        SourceName = sourceName;
+    }
+
+    public string SourceName { get; }
+}

@@ -1,0 +1,73 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using HarmonyLib;
+using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace EpiVision.Tests;
+
+/// <summary>
+/// Loads the plugin as BepInEx does, in a fresh folder and an empty scene, with the given lines
+/// saved in section Accessibility of its config file (none: no file); disposing unpatches it.
+/// </summary>
+public sealed class Plugin : IDisposable
+{
+    public const string ConfigPath = "BepInEx/config/" + EpiVision.PLUGIN_GUID + ".cfg";
+
+    public Plugin(params string[] savedLines)
+    {
+        string folder = Path.Combine(Path.GetTempPath(), "epivision-" + Guid.NewGuid());
+        Directory.CreateDirectory(Path.Combine(folder, "BepInEx", "config"));
+        Directory.SetCurrentDirectory(folder);
+        if (savedLines.Length > 0)
+        {
+            File.WriteAllLines(ConfigPath, savedLines.Prepend("[Accessibility]"));
+        }
+        SceneManager.LoadScene("Test");
+        SemiFunc.isMultiplayer = false;
+        Keyboard.current = new Keyboard();
+        Instance = new GameObject("BepInEx_Manager").AddComponent<EpiVision>();
+    }
+
+    public EpiVision Instance { get; }
+
+    public static bool Patched(Type type, string method, params Type[] parameters)
+    {
+        MethodInfo original = AccessTools.Method(type, method, parameters.Length == 0 ? null : parameters);
+        return Harmony.GetPatchInfo(original)?.Owners.Contains(EpiVision.PLUGIN_GUID) == true;
+    }
+
+    /// <summary>
+    /// Finds or makes the objects along a '/'-separated path under parent (a new root where null).
+    /// </summary>
+    public static GameObject Make(GameObject parent, string path)
+    {
+        foreach (string name in path.Split('/'))
+        {
+            Transform found = parent?.transform.Find(name);
+            GameObject next = found != null ? found.gameObject : new GameObject(name);
+            if (parent != null && found == null)
+            {
+                next.transform.parent = parent.transform;
+            }
+            parent = next;
+        }
+        return parent;
+    }
+
+    public static T Add<T>(GameObject parent, string path) where T : Component, new()
+    {
+        return Make(parent, path).AddComponent<T>();
+    }
+
+    public void Dispose()
+    {
+        new Harmony(EpiVision.PLUGIN_GUID).UnpatchAll(EpiVision.PLUGIN_GUID);
+    }
+}

@@ -27,7 +27,7 @@ public class LoadTests
             lines.Where(line => line.Contains(" = ")));
         Assert.Same(plugin.Instance, EpiVision.Instance);
         Assert.Same(plugin.Instance.Logger, typeof(EpiVision).GetProperty("Logger", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
-        Assert.Equal(191, new Harmony(EpiVision.PLUGIN_GUID).GetPatchedMethods().Count());
+        Assert.Equal(200, new Harmony(EpiVision.PLUGIN_GUID).GetPatchedMethods().Count());
     }
 
     [Fact]

@@ -170,6 +170,7 @@ public class EpiVision : BaseUnityPlugin {
             Harmony.PatchAll(typeof(ValuableObjectDiscover));
             Harmony.PatchAll(typeof(ItemGunMuzzleFlashActivateAllEffects));
             Harmony.PatchAll(typeof(ItemGunBulletActivateAll));
+            Harmony.PatchAll(typeof(ItemGunBulletUpdate));
             Harmony.PatchAll(typeof(PhysGrabCartStart));
             Harmony.PatchAll(typeof(ValueScreenGlitchyText));
             Harmony.PatchAll(typeof(ValueScreenDisplayLogic));
@@ -194,6 +195,7 @@ public class EpiVision : BaseUnityPlugin {
             Harmony.PatchAll(typeof(BatteryVisualLogicBatteryVisualBounce));
             Harmony.PatchAll(typeof(BatteryVisualLogicBatteryChargeVisuals));
             Harmony.PatchAll(typeof(BatteryVisualLogicBatteryOutWarningVisuals));
+            Harmony.PatchAll(typeof(ArenaMessageUIArenaText));
             Harmony.PatchAll(typeof(FlatScreenTVLateStart));
             Harmony.PatchAll(typeof(MuseumLaserLogicSetLightIntensities));
             Harmony.PatchAll(typeof(MuseumLaserLogicLaserVisuals));
@@ -204,11 +206,16 @@ public class EpiVision : BaseUnityPlugin {
             Harmony.PatchAll(typeof(CauldronStart));
             Harmony.PatchAll(typeof(ItemStunBatonStart));
             Harmony.PatchAll(typeof(EnemyTricycleOnSpawn));
+            Harmony.PatchAll(typeof(EnemyTricycleVisualsImpulseImpact));
+            Harmony.PatchAll(typeof(EnemyTricycleVisualsImpulseBodyShake));
+            Harmony.PatchAll(typeof(TricycleWheelApplyShakeImpulse));
+            Harmony.PatchAll(typeof(TricycleHandlebarsApplyShakeImpulse));
             Harmony.PatchAll(typeof(EnemyOoglyStart));
             Harmony.PatchAll(typeof(EnemySpinnyAnimSetSpawn));
             Harmony.PatchAll(typeof(EnemySpinnyAnimTurnLightColor));
             Harmony.PatchAll(typeof(EnemySpinnyAnimLightUpWheel));
             Harmony.PatchAll(typeof(EnemySpinnyAnimTurnOnAllColorsBright));
+            Harmony.PatchAll(typeof(EnemySpinnyAnimTurnOnAllColors));
             Harmony.PatchAll(typeof(EnemyHeartHuggerStateSpawn));
             Harmony.PatchAll(typeof(EnemyHeartHuggerVisualStateAggroBreaker));
             Harmony.PatchAll(typeof(EnemyShadowAnimAwake));
@@ -217,6 +224,7 @@ public class EpiVision : BaseUnityPlugin {
             Harmony.PatchAll(typeof(EnemyOoglyStateTeleportOut));
             Harmony.PatchAll(typeof(EnemyOoglyStateWrestlePlayer));
             Harmony.PatchAll(typeof(EnemyOoglyStateLeave));
+            Harmony.PatchAll(typeof(EnemyOoglyStateFindCeiling));
             Harmony.PatchAll(typeof(JackhammerValuableSetState));
             Harmony.PatchAll(typeof(JackhammerValuableSetStateRPC));
             Harmony.PatchAll(typeof(LevitationSphereStateStart));
@@ -283,6 +291,7 @@ public class EpiVision : BaseUnityPlugin {
             Harmony.PatchAll(typeof(ItemStaffZeroGravityLightningSFX));
             Harmony.PatchAll(typeof(ExtractionHalloweenAudioUpdate));
             Harmony.PatchAll(typeof(ValuableDesertZeroGravCrystalStart));
+            Harmony.PatchAll(typeof(ValuablePropSwitchSetup));
         }
 
         // This is the toggle setting's own patch. Visibility of the light is handled by the shared

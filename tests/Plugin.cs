@@ -44,6 +44,18 @@ public sealed class Plugin : IDisposable
     }
 
     /// <summary>
+    /// Whether each named method of type carries the plugin's prefix and that prefix skips it.
+    /// </summary>
+    public static bool Skipped(Type type, params string[] methods)
+    {
+        return methods.All(method =>
+        {
+            Patch prefix = Harmony.GetPatchInfo(AccessTools.Method(type, method))?.Prefixes.SingleOrDefault(patch => patch.owner == EpiVision.PLUGIN_GUID);
+            return prefix != null && !(bool)prefix.PatchMethod.Invoke(null, new object[prefix.PatchMethod.GetParameters().Length]);
+        });
+    }
+
+    /// <summary>
     /// Finds or makes the objects along a '/'-separated path under parent (a new root where null).
     /// </summary>
     public static GameObject Make(GameObject parent, string path)

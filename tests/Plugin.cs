@@ -56,13 +56,13 @@ public sealed class Plugin : IDisposable
     }
 
     /// <summary>
-    /// Finds or makes the objects along a '/'-separated path under parent (a new root where null).
+    /// Finds or makes the objects along a '/'-separated path under parent (from the roots where null).
     /// </summary>
     public static GameObject Make(GameObject parent, string path)
     {
         foreach (string name in path.Split('/'))
         {
-            Transform found = parent?.transform.Find(name);
+            Transform found = parent == null ? GameObject.Find(name)?.transform : parent.transform.Find(name);
             GameObject next = found != null ? found.gameObject : new GameObject(name);
             if (parent != null && found == null)
             {

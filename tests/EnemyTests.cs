@@ -13,19 +13,6 @@ public class EnemyTests
         return Plugin.Add<ParticleSystem>(parent, path);
     }
 
-    /// <summary>
-    /// Adds T to a new inactive object, sets it up, then activates the object so that Awake runs.
-    /// </summary>
-    private static T Awoken<T>(string name, System.Action<T> setUp) where T : MonoBehaviour, new()
-    {
-        GameObject gameObject = Plugin.Make(null, name);
-        gameObject.SetActive(false);
-        T component = gameObject.AddComponent<T>();
-        setUp(component);
-        gameObject.SetActive(true);
-        return component;
-    }
-
     private static bool Emitting(GameObject root)
     {
         return root.GetComponentsInChildren<ParticleSystem>(true).Any(particle => particle.emission.enabled);
@@ -89,7 +76,7 @@ public class EnemyTests
         EnemyHeartHugger heartHugger = Plugin.Add<EnemyHeartHugger>(null, "Heart Hugger");
         heartHugger.gasParticles = Particle(heartHugger.gameObject, "Gas");
         heartHugger.particlesShatteredDream = Particle(heartHugger.gameObject, "Shattered Dream");
-        EnemyShadowAnim shadow = Awoken<EnemyShadowAnim>("Shadow", anim =>
+        EnemyShadowAnim shadow = Plugin.Awoken<EnemyShadowAnim>("Shadow", anim =>
         {
             anim.slapParticles = Particle(anim.gameObject, "Slap");
             Plugin.Make(anim.slapParticles.gameObject, "Light Particle");
@@ -107,7 +94,7 @@ public class EnemyTests
         GameObject hitEffect = Plugin.Make(null, "Enemy - Hunter/Always Active/Hit Effect");
         EnemySlowMouthAttached mouth = Plugin.Add<EnemySlowMouthAttached>(null, "Slow Mouth Attached");
         mouth.pukeCapsuleRenderer = Plugin.Add<MeshRenderer>(mouth.gameObject, "Puke Capsule");
-        SlowProjectile projectile = Awoken<SlowProjectile>("Slow Projectile", slow =>
+        SlowProjectile projectile = Plugin.Awoken<SlowProjectile>("Slow Projectile", slow =>
         {
             Particle(slow.gameObject, "Trail");
             Plugin.Add<Light>(slow.gameObject, "Glow");
@@ -186,10 +173,10 @@ public class EnemyTests
     {
         using Plugin plugin = new Plugin();
 
-        EnemySnatcherDeathVisual impact = Awoken<EnemySnatcherDeathVisual>("Snatcher Impact Portal", _ => { });
-        EnemySnatcherDeathVisual body = Awoken<EnemySnatcherDeathVisual>("Snatcher Death Body", _ => { });
-        ParticleDistance electricity = Awoken<ParticleDistance>("Electricity Loop", distance => distance.gameObject.AddComponent<ParticleSystem>());
-        ParticleDistance smoke = Awoken<ParticleDistance>("Smoke Loop", distance => distance.gameObject.AddComponent<ParticleSystem>());
+        EnemySnatcherDeathVisual impact = Plugin.Awoken<EnemySnatcherDeathVisual>("Snatcher Impact Portal", _ => { });
+        EnemySnatcherDeathVisual body = Plugin.Awoken<EnemySnatcherDeathVisual>("Snatcher Death Body", _ => { });
+        ParticleDistance electricity = Plugin.Awoken<ParticleDistance>("Electricity Loop", distance => distance.gameObject.AddComponent<ParticleSystem>());
+        ParticleDistance smoke = Plugin.Awoken<ParticleDistance>("Smoke Loop", distance => distance.gameObject.AddComponent<ParticleSystem>());
 
         Assert.False(impact.gameObject.activeSelf);
         Assert.True(body.gameObject.activeSelf);

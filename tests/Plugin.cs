@@ -48,11 +48,21 @@ public sealed class Plugin : IDisposable
     /// </summary>
     public static bool Skipped(Type type, params string[] methods)
     {
-        return methods.All(method =>
+        return methods.All(method => Prefix(type, method, null) == false);
+    }
+
+    /// <summary>
+    /// What the plugin's prefix on the method answers for instance (null where it has none).
+    /// </summary>
+    public static bool? Prefix(Type type, string method, object instance)
+    {
+        Patch prefix = Harmony.GetPatchInfo(AccessTools.Method(type, method))?.Prefixes.SingleOrDefault(patch => patch.owner == EpiVision.PLUGIN_GUID);
+        object[] arguments = new object[prefix?.PatchMethod.GetParameters().Length ?? 0];
+        if (instance != null)
         {
-            Patch prefix = Harmony.GetPatchInfo(AccessTools.Method(type, method))?.Prefixes.SingleOrDefault(patch => patch.owner == EpiVision.PLUGIN_GUID);
-            return prefix != null && !(bool)prefix.PatchMethod.Invoke(null, new object[prefix.PatchMethod.GetParameters().Length]);
-        });
+            arguments[0] = instance;
+        }
+        return (bool?)prefix?.PatchMethod.Invoke(null, arguments);
     }
 
     /// <summary>
@@ -76,6 +86,19 @@ public sealed class Plugin : IDisposable
     public static T Add<T>(GameObject parent, string path) where T : Component, new()
     {
         return Make(parent, path).AddComponent<T>();
+    }
+
+    /// <summary>
+    /// Adds T to a new inactive object, sets it up, then activates the object so that Awake runs.
+    /// </summary>
+    public static T Awoken<T>(string name, System.Action<T> setUp) where T : MonoBehaviour, new()
+    {
+        GameObject gameObject = Plugin.Make(null, name);
+        gameObject.SetActive(false);
+        T component = gameObject.AddComponent<T>();
+        setUp(component);
+        gameObject.SetActive(true);
+        return component;
     }
 
     public void Dispose()

@@ -55,6 +55,7 @@ public class Texture : Object
 public class Material : Object
 {
     private readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
+    private readonly HashSet<string> keywords = new HashSet<string>();
 
     public Material(Shader shader)
     {
@@ -63,7 +64,7 @@ public class Material : Object
     public Color color
     {
         get { return GetColor("_Color"); }
-        set { SetColor("_Color", value); }
+        set { colors["_Color"] = value; }
     }
 
     public Texture mainTexture { get; set; }
@@ -78,8 +79,19 @@ public class Material : Object
         return colors.GetValueOrDefault(name);
     }
 
+    public void EnableKeyword(string keyword)
+    {
+        keywords.Add(keyword);
+    }
+
     public void DisableKeyword(string keyword)
     {
+        keywords.Remove(keyword);
+    }
+
+    public bool IsKeywordEnabled(string keyword)
+    {
+        return keywords.Contains(keyword);
     }
 }
 

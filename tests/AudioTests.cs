@@ -35,7 +35,7 @@ public class AudioTests
         StartRoom[] rooms = new[] { "Truck Shop/Audio Loop Distance", "Grass/Truck Shop/Audio Loop Distance", "Truck" }.Select(path =>
         {
             StartRoom room = Plugin.Add<StartRoom>(null, "Start Room");
-            Plugin.Make(room.gameObject, path);
+            Plugin.Make(room, path);
             return room;
         }).ToArray();
         ItemStaffVoid voidStaff = Plugin.Add<ItemStaffVoid>(null, "Void");
@@ -79,12 +79,12 @@ public class AudioTests
         Assert.True(other.isPlaying && none.isPlaying);
         Assert.True(directorSource.mute);
         Assert.Equal(0f, grabber.loopSound.Volume);
-        Assert.False(rooms[0].transform.Find("Truck Shop/Audio Loop Distance").gameObject.activeSelf);
-        Assert.False(rooms[1].transform.Find("Grass/Truck Shop/Audio Loop Distance").gameObject.activeSelf);
+        Plugin.AssertOff(rooms[0], "Truck Shop/Audio Loop Distance");
+        Plugin.AssertOff(rooms[1], "Grass/Truck Shop/Audio Loop Distance");
         Assert.All(new[] { voidStaff.choir01Sound, voidStaff.loadedHighSoundLoop, torqueStaff.choir02Sound, gravityStaff.loadedHighSoundLoop }, sound => Assert.True(sound.Source.mute));
-        Assert.True(Plugin.Skipped(typeof(ItemStaffVoid), "LightningSFX"));
-        Assert.True(Plugin.Skipped(typeof(ItemStaffTorque), "LightningSFX"));
-        Assert.True(Plugin.Skipped(typeof(ItemStaffZeroGravity), "LightningSFX"));
+        Plugin.AssertSkipped(typeof(ItemStaffVoid), "LightningSFX");
+        Plugin.AssertSkipped(typeof(ItemStaffTorque), "LightningSFX");
+        Plugin.AssertSkipped(typeof(ItemStaffZeroGravity), "LightningSFX");
         Assert.False(halloween.enabled);
         Assert.False(crystal.GetComponentsInChildren<AudioSource>(true)[0].enabled);
         Assert.True(click.mute);

@@ -21,7 +21,7 @@ public class CameraTests
         }
         Plugin.Make(null, "Level Generator/Level");
         Map.Instance = Plugin.Add<Map>(null, "Map");
-        CameraUpdate dirtCamera = Plugin.Add<CameraUpdate>(Map.Instance.gameObject, "Active/Player/Dirt Finder Map Camera");
+        CameraUpdate dirtCamera = Plugin.Add<CameraUpdate>(Map.Instance, "Active/Player/Dirt Finder Map Camera");
         dirtCamera.updateRate = 30f;
         Map.Instance.transform.Find("Active").gameObject.SetActive(false);
         return dirtCamera;
@@ -38,17 +38,17 @@ public class CameraTests
         crouchNoise.gameObject.SetActive(false);
         PhysGrabBeam beam = Plugin.Add<PhysGrabBeam>(null, "Player/Grab Beam");
         beam.gameObject.AddComponent<LineRenderer>().startColor = new Color(1f, 0f, 1f);
-        beam.lineRendererOverCharge = Plugin.Add<LineRenderer>(beam.gameObject, "Overcharge");
+        beam.lineRendererOverCharge = Plugin.Add<LineRenderer>(beam, "Overcharge");
         beam.lineRendererOverCharge.endColor = new Color(1f, 0f, 1f);
         GameObject video = Plugin.Make(null, "UI/HUD/HUD Canvas/HUD/Game Hud/Tutorial/videoTransform/videoImage");
         TutorialDoor door = Plugin.Add<TutorialDoor>(null, "Tutorial Door");
         string[] doorParts = ["Door Animation/Latch/Fill Bar/Bleep", "Door Animation/Latch/Fill Bar (1)/Bleep (1)", "Light Particle", "Light Particle2", "Door Animation/ScreenTransform"];
         foreach (string part in doorParts)
         {
-            Plugin.Make(door.gameObject, part);
+            Plugin.Make(door, part);
         }
-        Plugin.Make(door.gameObject, "Door Animation/Tutorial Door");
-        door.emojiScreenGlitch = Plugin.Make(door.gameObject, "Door Animation/ScreenTransform/Emoji");
+        Plugin.Make(door, "Door Animation/Tutorial Door");
+        door.emojiScreenGlitch = Plugin.Make(door, "Door Animation/ScreenTransform/Emoji");
         door.emojiScreenGlitch.AddComponent<MeshRenderer>();
 
         loadingUI.LevelAnimationStart();
@@ -57,24 +57,23 @@ public class CameraTests
 
         Assert.All(postEffects, postEffect => Assert.False(postEffect.activeSelf));
         Assert.Equal(0f, dirtCamera.updateRate);
-        Assert.False(Map.Instance.transform.Find("Active").gameObject.activeSelf);
+        Plugin.AssertOff(Map.Instance, "Active");
         Assert.False(crouchNoise.enabled);
         Assert.Equal(new Color(1f, 1f, 1f, 0.1f), beam.GetComponent<LineRenderer>().startColor);
         Assert.Equal(new Color(1f, 1f, 1f, 0.1f), beam.GetComponent<LineRenderer>().endColor);
         Assert.Equal(Color.clear, beam.lineRendererOverCharge.endColor);
         Assert.False(video.activeSelf);
         Assert.Equal(new Vector3(1f, 70f, 999f), door.transform.Find("Door Animation/Tutorial Door").localScale);
-        Assert.All(doorParts, part => Assert.False(door.transform.Find(part).gameObject.activeSelf));
-        Assert.False(door.transform.Find("Door Animation/Latch").gameObject.activeSelf);
+        Plugin.AssertOff(door, [.. doorParts, "Door Animation/Latch"]);
         Assert.False(door.emojiScreenGlitch.GetComponent<MeshRenderer>().enabled);
         Assert.Equal(0, Shader.PropertyToID("_ColorOverlayAmount"));
-        Assert.True(Plugin.Skipped(typeof(CameraGlitch), "PlayLong", "PlayLongHeal", "PlayLongHurt", "PlayShort", "PlayShortHeal", "PlayShortHurt", "PlayTiny", "PlayUpgrade"));
-        Assert.True(Plugin.Skipped(typeof(CameraFreeze), "Freeze"));
-        Assert.True(Plugin.Skipped(typeof(RenderTextureMain), "ChangeResolution", "ChangeSize", "Shake"));
-        Assert.True(Plugin.Skipped(typeof(CameraZoom), "OverrideZoomSet"));
-        Assert.True(Plugin.Skipped(typeof(CameraAim), "AimTargetSoftSet"));
-        Assert.True(Plugin.Skipped(typeof(SpiralOnScreen), "FadeIn"));
-        Assert.True(Plugin.Skipped(typeof(PlayerHealth), "EyeMaterialOverride", "MaterialEffectOverride", "MaterialEffectOverrideRPC"));
+        Plugin.AssertSkipped(typeof(CameraGlitch), "PlayLong", "PlayLongHeal", "PlayLongHurt", "PlayShort", "PlayShortHeal", "PlayShortHurt", "PlayTiny", "PlayUpgrade");
+        Plugin.AssertSkipped(typeof(CameraFreeze), "Freeze");
+        Plugin.AssertSkipped(typeof(RenderTextureMain), "ChangeResolution", "ChangeSize", "Shake");
+        Plugin.AssertSkipped(typeof(CameraZoom), "OverrideZoomSet");
+        Plugin.AssertSkipped(typeof(CameraAim), "AimTargetSoftSet");
+        Plugin.AssertSkipped(typeof(SpiralOnScreen), "FadeIn");
+        Plugin.AssertSkipped(typeof(PlayerHealth), "EyeMaterialOverride", "MaterialEffectOverride", "MaterialEffectOverrideRPC");
     }
 
     [Fact]

@@ -8,7 +8,7 @@ public class EnemyTests
 {
     private static readonly string[] GasParts = ["Light Particle", "Poppy Gleam", "Smoke Gleam", "Particles Gas Swirls", "Particles Gas Spit Lines"];
 
-    private static ParticleSystem Particle(GameObject parent, string path)
+    private static ParticleSystem Particle(Object parent, string path)
     {
         return Plugin.Add<ParticleSystem>(parent, path);
     }
@@ -26,28 +26,28 @@ public class EnemyTests
         ParticleSystem[] gasRoots = new ParticleSystem[6];
         for (int i = 0; i < gasRoots.Length; i++)
         {
-            gasRoots[i] = Particle(spinny.gameObject, "Gas " + i);
+            gasRoots[i] = Particle(spinny, "Gas " + i);
             foreach (string part in GasParts)
             {
-                Plugin.Make(gasRoots[i].gameObject, part);
+                Plugin.Make(gasRoots[i], part);
             }
         }
         (spinny.healParticle, spinny.hurtParticle, spinny.interruptParticle, spinny.moneyPrizeParticle, spinny.fullHealParticle, spinny.deathParticle) =
             (gasRoots[0], gasRoots[1], gasRoots[2], gasRoots[3], gasRoots[4], gasRoots[5]);
-        spinny.lightningParticle = Particle(spinny.gameObject, "Lightning");
-        spinny.lockInParticles = Particle(spinny.gameObject, "Lock In");
-        spinny.fullHealSmokeParticle = Particle(spinny.gameObject, "Full Heal Smoke");
-        GameObject smokeSpit = Plugin.Make(spinny.fullHealSmokeParticle.gameObject, "Particles Gas Spit Lines");
-        GameObject smokeSparkle = Plugin.Make(spinny.fullHealSmokeParticle.gameObject, "Locked in sparkle particles (1)");
+        spinny.lightningParticle = Particle(spinny, "Lightning");
+        spinny.lockInParticles = Particle(spinny, "Lock In");
+        spinny.fullHealSmokeParticle = Particle(spinny, "Full Heal Smoke");
+        GameObject smokeSpit = Plugin.Make(spinny.fullHealSmokeParticle, "Particles Gas Spit Lines");
+        GameObject smokeSparkle = Plugin.Make(spinny.fullHealSmokeParticle, "Locked in sparkle particles (1)");
 
         EnemyOogly oogly = Plugin.Add<EnemyOogly>(null, "Enemy - Oogly/Controller");
         oogly.animationCurveSpotlightIntro = AnimationCurve.Linear(0f, 0f, 1f, 1f);
         oogly.animationCurveSpotlightOutro = AnimationCurve.Linear(0f, 1f, 1f, 0f);
         foreach (var list in new[] { oogly.particlesSpotlight, oogly.particlesSpotlightEvil, oogly.particlesTeleportLoop, oogly.particlesTeleportEnd, oogly.particlesHitPlayer })
         {
-            list.Add(Particle(oogly.gameObject, "Particles " + list.GetHashCode()));
+            list.Add(Particle(oogly, "Particles " + list.GetHashCode()));
         }
-        oogly.particlesEvilEyes = Particle(oogly.gameObject, "Evil Eyes");
+        oogly.particlesEvilEyes = Particle(oogly, "Evil Eyes");
         GameObject ooglyRoot = oogly.transform.parent.gameObject;
         GameObject pointLight = Plugin.Make(ooglyRoot, "Visuals/Visuals/Teleport Rotation And Scale/Oogly/Head Look/Eyes/Point Light");
         Material own = new Material(Shader.Find("Standard"));
@@ -74,30 +74,30 @@ public class EnemyTests
         ParticleSystem code = Particle(tricycleRoot, "Whole mesh CODE Main/Code");
 
         EnemyHeartHugger heartHugger = Plugin.Add<EnemyHeartHugger>(null, "Heart Hugger");
-        heartHugger.gasParticles = Particle(heartHugger.gameObject, "Gas");
-        heartHugger.particlesShatteredDream = Particle(heartHugger.gameObject, "Shattered Dream");
+        heartHugger.gasParticles = Particle(heartHugger, "Gas");
+        heartHugger.particlesShatteredDream = Particle(heartHugger, "Shattered Dream");
         EnemyShadowAnim shadow = Plugin.Awoken<EnemyShadowAnim>("Shadow", anim =>
         {
-            anim.slapParticles = Particle(anim.gameObject, "Slap");
-            Plugin.Make(anim.slapParticles.gameObject, "Light Particle");
-            anim.shockwaveParticles = Particle(anim.gameObject, "Shockwave");
+            anim.slapParticles = Particle(anim, "Slap");
+            Plugin.Make(anim.slapParticles, "Light Particle");
+            anim.shockwaveParticles = Particle(anim, "Shockwave");
         });
         EnemyBang bang = Plugin.Add<EnemyBang>(null, "Bang");
-        Particle(bang.gameObject, "Fuse").gameObject.SetActive(false);
+        Particle(bang, "Fuse").gameObject.SetActive(false);
         FloaterAttackLogic floater = Plugin.Add<FloaterAttackLogic>(null, "Floater");
-        floater.sphereEffects = Plugin.Make(floater.gameObject, "Sphere Effects").transform;
-        floater.upParticle = Particle(floater.gameObject, "Up");
-        floater.downParticle = Particle(floater.gameObject, "Down");
-        floater.linePrefab = Plugin.Make(floater.gameObject, "Line");
+        floater.sphereEffects = Plugin.Make(floater, "Sphere Effects").transform;
+        floater.upParticle = Particle(floater, "Up");
+        floater.downParticle = Particle(floater, "Down");
+        floater.linePrefab = Plugin.Make(floater, "Line");
         EnemyHunter hunter = Plugin.Add<EnemyHunter>(null, "Enemy - Hunter/Enable/Controller");
         GameObject shootEffect = Plugin.Make(null, "Enemy - Hunter/Always Active/Shoot Effect");
         GameObject hitEffect = Plugin.Make(null, "Enemy - Hunter/Always Active/Hit Effect");
         EnemySlowMouthAttached mouth = Plugin.Add<EnemySlowMouthAttached>(null, "Slow Mouth Attached");
-        mouth.pukeCapsuleRenderer = Plugin.Add<MeshRenderer>(mouth.gameObject, "Puke Capsule");
+        mouth.pukeCapsuleRenderer = Plugin.Add<MeshRenderer>(mouth, "Puke Capsule");
         SlowProjectile projectile = Plugin.Awoken<SlowProjectile>("Slow Projectile", slow =>
         {
-            Particle(slow.gameObject, "Trail");
-            Plugin.Add<Light>(slow.gameObject, "Glow");
+            Particle(slow, "Trail");
+            Plugin.Add<Light>(slow, "Glow");
         });
 
         spinny.SetSpawn();
@@ -110,11 +110,11 @@ public class EnemyTests
         hunter.OnInvestigate();
         mouth.StateSet(EnemySlowMouthAttached.State.Idle);
 
-        Assert.All(gasRoots, root => Assert.All(GasParts, part => Assert.False(root.transform.Find(part).gameObject.activeSelf)));
+        Assert.All(gasRoots, root => Plugin.AssertOff(root, GasParts));
         Assert.All(gasRoots, root => Assert.True(root.gameObject.activeSelf));
         Assert.False(spinny.lightningParticle.gameObject.activeSelf || spinny.lockInParticles.gameObject.activeSelf);
         Assert.False(smokeSpit.activeSelf || smokeSparkle.activeSelf);
-        Assert.True(Plugin.Skipped(typeof(EnemySpinnyAnim), "TurnLightColor", "LightUpWheel", "TurnOnAllColorsBright", "TurnOnAllColors"));
+        Plugin.AssertSkipped(typeof(EnemySpinnyAnim), "TurnLightColor", "LightUpWheel", "TurnOnAllColorsBright", "TurnOnAllColors");
 
         Assert.Equal((1f, 1f), (oogly.animationCurveSpotlightIntro.Evaluate(0f), oogly.animationCurveSpotlightIntro.Evaluate(50f)));
         Assert.Equal((0f, 0f), (oogly.animationCurveSpotlightOutro.Evaluate(0f), oogly.animationCurveSpotlightOutro.Evaluate(50f)));
@@ -126,19 +126,19 @@ public class EnemyTests
         Assert.Equal(new Color(0f, 0.1f, 0f, 1f), renderers[2].material.color);
 
         Assert.False(Emitting(snatcherRoot));
-        Assert.All(diamond, part => Assert.False(snatcherRoot.transform.Find(part).gameObject.activeSelf));
-        Assert.True(Plugin.Skipped(typeof(EnemySnatcher), "DeathParticles"));
+        Plugin.AssertOff(snatcher.transform.parent, diamond);
+        Plugin.AssertSkipped(typeof(EnemySnatcher), "DeathParticles");
 
         Assert.False(bikeGirl.enabled);
         Assert.True(frame.enabled);
         Assert.False(glitch.activeSelf || code.gameObject.activeSelf);
-        Assert.True(Plugin.Skipped(typeof(EnemyTricycleVisuals), "ImpulseImpact", "ImpulseBodyShake"));
-        Assert.True(Plugin.Skipped(typeof(EnemyTricycleVisuals.TricycleWheel), "ApplyShakeImpulse"));
-        Assert.True(Plugin.Skipped(typeof(EnemyTricycleVisuals.TricycleHandlebars), "ApplyShakeImpulse"));
+        Plugin.AssertSkipped(typeof(EnemyTricycleVisuals), "ImpulseImpact", "ImpulseBodyShake");
+        Plugin.AssertSkipped(typeof(EnemyTricycleVisuals.TricycleWheel), "ApplyShakeImpulse");
+        Plugin.AssertSkipped(typeof(EnemyTricycleVisuals.TricycleHandlebars), "ApplyShakeImpulse");
 
         Assert.False(heartHugger.gasParticles.gameObject.activeSelf || heartHugger.particlesShatteredDream.gameObject.activeSelf);
-        Assert.True(Plugin.Skipped(typeof(EnemyHeartHugger), "VisualStateAggroBreaker"));
-        Assert.False(shadow.slapParticles.transform.Find("Light Particle").gameObject.activeSelf);
+        Plugin.AssertSkipped(typeof(EnemyHeartHugger), "VisualStateAggroBreaker");
+        Plugin.AssertOff(shadow.slapParticles, "Light Particle");
         Assert.False(shadow.shockwaveParticles.gameObject.activeSelf);
         Assert.False(Emitting(bang.gameObject));
         Assert.False(floater.sphereEffects.gameObject.activeSelf || floater.upParticle.gameObject.activeSelf || floater.downParticle.gameObject.activeSelf || floater.linePrefab.activeSelf);
@@ -146,8 +146,8 @@ public class EnemyTests
         Assert.False(mouth.pukeCapsuleRenderer.enabled);
         Assert.False(Emitting(projectile.gameObject));
         Assert.False(projectile.GetComponentsInChildren<Light>()[0].enabled);
-        Assert.True(Plugin.Skipped(typeof(AnimatronicSceneActor), "ParticleImpulse"));
-        Assert.True(Plugin.Skipped(typeof(SlowWalkerSparkEffect), "ToggleSparkEffect"));
+        Plugin.AssertSkipped(typeof(AnimatronicSceneActor), "ParticleImpulse");
+        Plugin.AssertSkipped(typeof(SlowWalkerSparkEffect), "ToggleSparkEffect");
     }
 
     [Fact]
@@ -189,11 +189,11 @@ public class EnemyTests
     {
         using Plugin plugin = new Plugin();
         SlowWalkerAttack attack = Plugin.Add<SlowWalkerAttack>(null, "Slow Walker Attack");
-        ParticleSystem shockwave = Particle(attack.gameObject, "Particle Shockwave");
+        ParticleSystem shockwave = Particle(attack, "Particle Shockwave");
         shockwave.gameObject.SetActive(false);
-        ParticleSystem dust = Particle(attack.gameObject, "Particle Dust");
-        Light light = Plugin.Add<Light>(attack.gameObject, "Light");
-        AudioSource audio = Plugin.Add<AudioSource>(attack.gameObject, "Audio");
+        ParticleSystem dust = Particle(attack, "Particle Dust");
+        Light light = Plugin.Add<Light>(attack, "Light");
+        AudioSource audio = Plugin.Add<AudioSource>(attack, "Audio");
 
         attack.Start();
 
@@ -208,9 +208,9 @@ public class EnemyTests
     {
         using Plugin plugin = new Plugin();
         SemiPuke puke = Plugin.Add<SemiPuke>(null, "Semi Puke");
-        ParticleSystem bits = Particle(puke.gameObject, "Puke Bits");
-        ParticleSystem splash = Particle(puke.gameObject, "Puke Splash");
-        Light light = Plugin.Add<Light>(puke.gameObject, "Puke Light");
+        ParticleSystem bits = Particle(puke, "Puke Bits");
+        ParticleSystem splash = Particle(puke, "Puke Splash");
+        Light light = Plugin.Add<Light>(puke, "Puke Light");
 
         puke.Start();
 

@@ -16,17 +16,17 @@ public class ItemTests
     internal static ExtractionPoint ExtractionPoint()
     {
         ExtractionPoint point = Plugin.Add<ExtractionPoint>(null, "Extraction Point");
-        point.emojiScreenGlitch = Plugin.Make(point.gameObject, "Scale/Platform/Screen/Emoji");
+        point.emojiScreenGlitch = Plugin.Make(point, "Scale/Platform/Screen/Emoji");
         point.emojiScreenGlitch.AddComponent<MeshRenderer>();
         foreach (string path in ExtractionVisuals)
         {
-            Plugin.Make(point.gameObject, path);
+            Plugin.Make(point, path);
         }
-        Plugin.Add<TextMeshPro>(point.gameObject, "Scale/Platform/Screen/Display Wide/Text").fontSizeMax = 40f;
-        Plugin.Add<TextMeshPro>(point.gameObject, "Scale/Extraction Tube/Tube Screen/Text").fontSizeMax = 40f;
-        Plugin.Add<Light>(point.gameObject, "Scale/Extraction Tube/Tube Screen/Light - Button Light (1)");
-        Plugin.Add<Light>(point.gameObject, "Scale/Extraction Tube/Light - Surplus Reward");
-        Plugin.Add<MeshRenderer>(point.gameObject, "Scale/Extraction Tube/Tube");
+        Plugin.Add<TextMeshPro>(point, "Scale/Platform/Screen/Display Wide/Text").fontSizeMax = 40f;
+        Plugin.Add<TextMeshPro>(point, "Scale/Extraction Tube/Tube Screen/Text").fontSizeMax = 40f;
+        Plugin.Add<Light>(point, "Scale/Extraction Tube/Tube Screen/Light - Button Light (1)");
+        Plugin.Add<Light>(point, "Scale/Extraction Tube/Light - Surplus Reward");
+        Plugin.Add<MeshRenderer>(point, "Scale/Extraction Tube/Tube");
         point.soundAlarm = new Sound { Volume = 1f };
         point.soundAlarmGlobal = new Sound { Volume = 1f };
         point.soundAlarmFinal = new Sound { Volume = 1f };
@@ -47,29 +47,31 @@ public class ItemTests
     private static ItemGunBullet Bullet(params string[] optionalParts)
     {
         ItemGunBullet bullet = Plugin.Add<ItemGunBullet>(null, "Bullet");
-        Plugin.Add<Light>(bullet.gameObject, "Hit Effect/Hit Light");
-        Plugin.Add<ParticleSystem>(bullet.gameObject, "Hit Effect/Particle Smoke");
+        Plugin.Add<Light>(bullet, "Hit Effect/Hit Light");
+        Plugin.Add<ParticleSystem>(bullet, "Hit Effect/Particle Smoke");
         foreach (string part in optionalParts)
         {
-            Plugin.Add<ParticleSystem>(bullet.gameObject, part);
+            Plugin.Add<ParticleSystem>(bullet, part);
         }
         return bullet;
     }
 
-    private static (LineRenderer Outer, LineRenderer Inner) Laser(string parentName, out SemiLaser laser)
+    private static LineRenderer[] Laser(string parentName)
     {
-        laser = Plugin.Add<SemiLaser>(null, parentName + "/Semi Laser");
-        LineRenderer outer = Plugin.Add<LineRenderer>(laser.gameObject, "Line Outer");
-        LineRenderer inner = Plugin.Add<LineRenderer>(laser.gameObject, "Line Inner");
-        laser.graceTransform = Plugin.Make(null, "Grace").transform;
+        SemiLaser laser = Plugin.Add<SemiLaser>(null, parentName + "/Semi Laser");
+        LineRenderer[] lines = [Plugin.Add<LineRenderer>(laser, "Outer"), Plugin.Add<LineRenderer>(laser, "Inner")];
+        Plugin.Add<Light>(laser, "Glow");
+        Plugin.Add<ParticleSystem>(laser, "Sparks");
+        Plugin.Add<MeshRenderer>(laser, "Hit Mesh");
+        laser.graceTransform = Plugin.Add<ParticleSystem>(null, "Grace/Particles").transform.parent;
         laser.LaserActive(default, default, true, 1f, 1f, 1f);
-        return (outer, inner);
+        return lines;
     }
 
     private static Module Module(string name)
     {
         Module module = Plugin.Add<Module>(null, name);
-        Plugin.Make(module.gameObject, "LIGHTS");
+        Plugin.Make(module, "LIGHTS");
         return module;
     }
 
@@ -93,8 +95,8 @@ public class ItemTests
         AssetManager.instance = Plugin.Add<AssetManager>(null, "Asset Manager");
         GameObject prefab = ExplosionPrefab("Explosion Big");
         ParticlePrefabExplosion explosionPrefab = Plugin.Add<ParticlePrefabExplosion>(null, "Part Prefab Explosion");
-        explosionPrefab.light = Plugin.Add<Light>(explosionPrefab.gameObject, "Point Light");
-        explosionPrefab.particleFire = Plugin.Add<ParticleSystem>(explosionPrefab.gameObject, "Fire");
+        explosionPrefab.light = Plugin.Add<Light>(explosionPrefab, "Point Light");
+        explosionPrefab.particleFire = Plugin.Add<ParticleSystem>(explosionPrefab, "Fire");
         ParticleScriptExplosion script = Plugin.Add<ParticleScriptExplosion>(null, "Explosion Script");
         script.explosionPrefab = explosionPrefab.gameObject;
         Module module = Module("Module - Middle Stands - 2");
@@ -109,7 +111,8 @@ public class ItemTests
         station.SetColor("_EmissionColor", new Color(1f, 0f, 0f));
         GameObject copy = (GameObject)Object.Instantiate(prefab, default, default);
         ParticlePrefabExplosion explosion = script.Spawn(default, 1f, 1, 1, 1f, false, false, 1f, 1f);
-        (LineRenderer outer, LineRenderer inner) = Laser("Enemy Beamer", out SemiLaser laser);
+        LineRenderer[] lines = Laser("Enemy Beamer");
+        Transform laser = lines[0].transform.parent;
         module.Start();
         bullet.ActivateAll();
         jackhammer.SetState(JackhammerValuable.States.Active);
@@ -132,19 +135,22 @@ public class ItemTests
         }
         Assert.False(explosion.light.gameObject.activeSelf || explosion.particleFire.gameObject.activeSelf);
         Assert.True(explosionPrefab.light.gameObject.activeSelf);
-        Assert.Equal((Color.clear, Color.clear), (outer.startColor, outer.endColor));
-        Assert.Equal((new Color(0f, 0f, 0f, 0.05f), new Color(0f, 0f, 0f, 0.05f)), (inner.startColor, inner.endColor));
-        Assert.False(module.transform.Find("LIGHTS").gameObject.activeSelf);
+        Assert.Equal((Color.clear, Color.clear), (lines[0].startColor, lines[0].endColor));
+        Assert.Equal((new Color(0f, 0f, 0f, 0.05f), new Color(0f, 0f, 0f, 0.05f)), (lines[1].startColor, lines[1].endColor));
+        Assert.Equal(Color.clear, laser.GetComponentsInChildren<Light>()[0].color);
+        Plugin.AssertOff(laser, "Sparks");
+        Plugin.AssertOff(GameObject.Find("Grace").transform, "Particles");
+        Assert.False(laser.GetComponentsInChildren<MeshRenderer>()[0].enabled);
+        Plugin.AssertOff(module, "LIGHTS");
         Assert.Equal(Color.clear, bullet.transform.Find("Hit Effect/Hit Light").GetComponent<Light>().color);
-        Assert.All(new[] { "Extra Particles", "Part Prefab Explosion/Point Light", "Part Prefab Explosion/Fire", "Particle Sparks", "Particle Impact" },
-            part => Assert.False(bullet.transform.Find("Hit Effect/" + part).gameObject.activeSelf));
+        Plugin.AssertOff(bullet.transform.Find("Hit Effect"), "Extra Particles", "Part Prefab Explosion/Point Light", "Part Prefab Explosion/Fire", "Particle Sparks", "Particle Impact");
         Assert.False(bullet.transform.Find("Hit Effect/Extra Particles/Sparkles").GetComponent<ParticleSystem>().emission.enabled);
         Assert.Equal((JackhammerValuable.States.Idle, JackhammerValuable.States.Idle), (jackhammerLocal, jackhammer.currentState));
         Assert.Equal((IceSawValuable.States.Idle, IceSawValuable.States.Idle), (iceSawLocal, iceSaw.currentState));
         Assert.False(trafficLight.IsFlickering());
         Assert.False(point.emojiScreenGlitch.GetComponent<MeshRenderer>().enabled);
         Assert.Equal(50f, point.tubeSlamDown.Evaluate(50f));
-        Assert.All(ExtractionVisuals, path => Assert.False(point.transform.Find(path).gameObject.activeSelf));
+        Plugin.AssertOff(point, ExtractionVisuals);
         Assert.All(point.GetComponentsInChildren<TextMeshPro>(), text => Assert.Equal(10f, text.fontSizeMax));
         Assert.False(point.transform.Find("Scale/Extraction Tube/Tube Screen/Light - Button Light (1)").GetComponent<Light>().enabled);
         Assert.Equal(Color.clear, point.transform.Find("Scale/Extraction Tube/Light - Surplus Reward").GetComponent<Light>().color);
@@ -201,11 +207,11 @@ public class ItemTests
     {
         using Plugin plugin = new Plugin();
 
-        (LineRenderer _, LineRenderer cart) = Laser("Item Cart Laser", out _);
-        (LineRenderer _, LineRenderer gun) = Laser("Item Gun Laser", out _);
+        LineRenderer[] cart = Laser("Item Cart Laser");
+        LineRenderer[] gun = Laser("Item Gun Laser");
 
-        Assert.Equal(new Color(0f, 0f, 0f, 0.01f), cart.startColor);
-        Assert.Equal(new Color(0f, 0f, 0f, 0.01f), gun.endColor);
+        Assert.Equal(new Color(0f, 0f, 0f, 0.01f), cart[1].startColor);
+        Assert.Equal(new Color(0f, 0f, 0f, 0.01f), gun[1].endColor);
     }
 
     [Fact]
@@ -220,7 +226,7 @@ public class ItemTests
         hallway.Start();
         centerExtract.Start();
 
-        Assert.False(corner.transform.Find("LIGHTS").gameObject.activeSelf);
+        Plugin.AssertOff(corner, "LIGHTS");
         Assert.True(hallway.transform.Find("LIGHTS").gameObject.activeSelf);
     }
 
@@ -237,7 +243,7 @@ public class ItemTests
 
         Assert.Equal(Color.clear, hitLight.color);
         Assert.False(bullet.transform.Find("Hit Effect/Particle Smoke").GetComponent<ParticleSystem>().emission.enabled);
-        Assert.False(bullet.transform.Find("Extra Particles").gameObject.activeSelf);
+        Plugin.AssertOff(bullet, "Extra Particles");
     }
 
     [Fact]
@@ -253,16 +259,11 @@ public class ItemTests
         Assert.Equal((ScreamDollValuable.States.Detect, ScreamDollValuable.States.Normal), (local, doll.currentState));
     }
 
-    private static void AssertOff(Component owner, params string[] paths)
-    {
-        Assert.All(paths, path => Assert.False(owner.transform.Find(path).gameObject.activeSelf, path));
-    }
-
     private static T Parts<T>(T item, params string[] parts) where T : Component
     {
         foreach (string part in parts)
         {
-            Plugin.Make(item.gameObject, part);
+            Plugin.Make(item, part);
         }
         return item;
     }
@@ -281,7 +282,8 @@ public class ItemTests
     public void StaffsItemsAndCartsSwitchOffTheirEffects()
     {
         using Plugin plugin = new Plugin();
-        ItemStaffVoid voidStaff = Item<ItemStaffVoid>("Staff Void", "Light - Small Lamp", "Deny Particles", "Loaded Particles", "Charge Up Particles", "Particles Wave (1)", "Particles");
+        string[] voidParts = ["Light - Small Lamp", "Deny Particles", "Loaded Particles", "Charge Up Particles", "Particles Wave (1)", "Particles"];
+        ItemStaffVoid voidStaff = Item<ItemStaffVoid>("Staff Void", voidParts);
         voidStaff.projectilePrefab = Projectile();
         string[] onHit = ["Buildup/Suck Particles Loop", "Buildup/Suck Particles Loop 2", "Buildup/Suck Particles", "Buildup/Suck Particles Buildup", "Buildup/Particle Shockwave"];
         voidStaff.prefabToInstantiateOnHit = new PrefabRef { Prefab = Item<MonoBehaviour>("On Hit", onHit).gameObject };
@@ -289,34 +291,35 @@ public class ItemTests
         {
             Parts(staff, "Deny Particles", "Loaded Particles", "Charge Up Particles");
             staff.projectilePrefab = Projectile();
-            Plugin.Add<Light>(staff.gameObject, "Lamp");
+            Plugin.Add<Light>(staff, "Lamp");
         });
         ItemStaffZeroGravity gravityStaff = Item<ItemStaffZeroGravity>("Staff Zero Gravity", "Deny Particles", "Charge Up Particles", "Particles/Particles Gas Spit Lines", "Visuals/Meshes/Wings");
         gravityStaff.projectilePrefab = Projectile();
         ItemGunLaser gunLaser = Item<ItemGunLaser>("Gun Laser", "Gun Muzzle");
-        gunLaser.particleBuildUp = Plugin.Add<ParticleSystem>(gunLaser.gameObject, "Build Up");
+        gunLaser.particleBuildUp = Plugin.Add<ParticleSystem>(gunLaser, "Build Up");
         ItemMine mine = Item<ItemMine>("Mine", "Light - Small Lamp", "Trigger Direction");
         ItemMineStun stunMine = Plugin.Add<ItemMineStun>(null, "Stun Mine");
-        stunMine.particleFlash = Plugin.Add<ParticleSystem>(stunMine.gameObject, "Flash");
-        stunMine.particleLightning = Plugin.Add<ParticleSystem>(stunMine.gameObject, "Lightning");
+        stunMine.particleFlash = Plugin.Add<ParticleSystem>(stunMine, "Flash");
+        stunMine.particleLightning = Plugin.Add<ParticleSystem>(stunMine, "Lightning");
         PhysGrabCart cart = Item<PhysGrabCart>("Cart", "Thrust");
         cart.thrustEffect = cart.transform.Find("Thrust");
         ItemCartLaser cartLaser = Plugin.Add<ItemCartLaser>(null, "Cart Laser");
-        cartLaser.warningLight1Light = Plugin.Add<Light>(cartLaser.gameObject, "Warning/Lights/Light 1");
+        cartLaser.warningLight1Light = Plugin.Add<Light>(cartLaser, "Warning/Lights/Light 1");
         ItemCartLaserBuildupMeter meter = Plugin.Add<ItemCartLaserBuildupMeter>(null, "Meter");
         ItemCartCannonMain cannon = Item<ItemCartCannonMain>("Cannon", "Mesh/Item Cannon Moving Piece /Animation Event/Particle Impact (2)");
-        Light cannonLight = Plugin.Add<Light>(cannon.gameObject, "Muzzle Light");
+        Light cannonLight = Plugin.Add<Light>(cannon, "Muzzle Light");
         ItemStunBaton baton = Item<ItemStunBaton>("Baton", "Particles", "Particles Ground Hit", "Extra Particles");
-        baton.stunBatonEffects = Plugin.Make(baton.gameObject, "Effects");
+        baton.stunBatonEffects = Plugin.Make(baton, "Effects");
         ParticleSystem batonSpark = Plugin.Add<ParticleSystem>(baton.stunBatonEffects, "Spark");
         ItemHealthPack healthPack = Plugin.Add<ItemHealthPack>(null, "Health Pack");
-        healthPack.rejectParticles = [Plugin.Add<ParticleSystem>(healthPack.gameObject, "Reject")];
+        healthPack.rejectParticles = [Plugin.Add<ParticleSystem>(healthPack, "Reject")];
         ItemUpgrade upgrade = Plugin.Add<ItemUpgrade>(null, "Upgrade");
-        Light upgradeLight = Plugin.Add<Light>(upgrade.gameObject, "Glow");
-        ParticleSystem upgradeParticle = Plugin.Add<ParticleSystem>(upgrade.gameObject, "Sparkle");
-        ItemVehicle vehicle = Plugin.Awoken<ItemVehicle>("Vehicle", item => Parts(item, "Mesh/Thrust Scale", "Mesh/Thrust Scale (2)", "Mesh/Steering/Thrust Scale (1)"));
+        Light upgradeLight = Plugin.Add<Light>(upgrade, "Glow");
+        ParticleSystem upgradeParticle = Plugin.Add<ParticleSystem>(upgrade, "Sparkle");
+        string[] thrusters = ["Mesh/Thrust Scale", "Mesh/Thrust Scale (2)", "Mesh/Steering/Thrust Scale (1)"];
+        ItemVehicle vehicle = Plugin.Awoken<ItemVehicle>("Vehicle", item => Parts(item, thrusters));
         AudioLowPassLogic grenade = Plugin.Add<AudioLowPassLogic>(null, "Item Grenade Stun");
-        MeshRenderer grenadeMesh = Plugin.Add<MeshRenderer>(grenade.gameObject, "Mesh");
+        MeshRenderer grenadeMesh = Plugin.Add<MeshRenderer>(grenade, "Mesh");
         AudioLowPassLogic drone = Item<AudioLowPassLogic>("Item Drone Battery", "Drone/Beam", "Drone/Ring");
 
         voidStaff.Start();
@@ -335,39 +338,39 @@ public class ItemTests
         grenade.Setup();
         drone.Setup();
 
-        AssertOff(voidStaff, "Light - Small Lamp", "Deny Particles", "Loaded Particles", "Charge Up Particles", "Particles Wave (1)", "Particles");
-        AssertOff(voidStaff.projectilePrefab.Prefab.transform, "Particle Wave", "Light - Small Lamp");
-        AssertOff(voidStaff.prefabToInstantiateOnHit.Prefab.transform, onHit);
-        AssertOff(torqueStaff, "Deny Particles", "Loaded Particles", "Charge Up Particles");
+        Plugin.AssertOff(voidStaff, voidParts);
+        Plugin.AssertOff(voidStaff.projectilePrefab.Prefab.transform, "Particle Wave", "Light - Small Lamp");
+        Plugin.AssertOff(voidStaff.prefabToInstantiateOnHit.Prefab.transform, onHit);
+        Plugin.AssertOff(torqueStaff, "Deny Particles", "Loaded Particles", "Charge Up Particles");
         Assert.False(torqueStaff.GetComponentsInChildren<Light>()[0].enabled);
-        AssertOff(gravityStaff, "Deny Particles", "Charge Up Particles", "Particles", "Visuals/Meshes/Wings");
-        AssertOff(gravityStaff.projectilePrefab.Prefab.transform, "Particle Wave", "Light - Small Lamp");
-        AssertOff(gunLaser, "Gun Muzzle", "Build Up");
-        AssertOff(mine, "Light - Small Lamp", "Trigger Direction");
+        Plugin.AssertOff(gravityStaff, "Deny Particles", "Charge Up Particles", "Particles", "Visuals/Meshes/Wings");
+        Plugin.AssertOff(gravityStaff.projectilePrefab.Prefab.transform, "Particle Wave", "Light - Small Lamp");
+        Plugin.AssertOff(gunLaser, "Gun Muzzle", "Build Up");
+        Plugin.AssertOff(mine, "Light - Small Lamp", "Trigger Direction");
         Assert.False(stunMine.particleFlash.emission.enabled || stunMine.particleLightning.emission.enabled);
-        AssertOff(cart, "Thrust");
+        Plugin.AssertOff(cart, "Thrust");
         Assert.False(cartLaserShoots);
-        AssertOff(cartLaser, "Warning");
+        Plugin.AssertOff(cartLaser, "Warning");
         Assert.False(meter.gameObject.activeSelf);
-        AssertOff(cannon, "Mesh/Item Cannon Moving Piece /Animation Event/Particle Impact (2)");
+        Plugin.AssertOff(cannon, "Mesh/Item Cannon Moving Piece /Animation Event/Particle Impact (2)");
         Assert.False(cannonLight.enabled);
-        AssertOff(baton, "Particles", "Particles Ground Hit", "Extra Particles");
+        Plugin.AssertOff(baton, "Particles", "Particles Ground Hit", "Extra Particles");
         Assert.False(batonSpark.emission.enabled);
         Assert.False(healthPack.rejectParticles[0].emission.enabled);
         Assert.True(upgradeApplies);
         Assert.False(upgradeLight.enabled || upgradeParticle.gameObject.activeSelf);
-        AssertOff(vehicle, "Mesh/Thrust Scale", "Mesh/Thrust Scale (2)", "Mesh/Steering/Thrust Scale (1)");
+        Plugin.AssertOff(vehicle, thrusters);
         Assert.NotNull(grenadeMesh.material);
-        AssertOff(drone, "Drone/Beam", "Drone/Ring");
+        Plugin.AssertOff(drone, "Drone/Beam", "Drone/Ring");
         Assert.True(drone.transform.Find("Drone").gameObject.activeSelf);
-        Assert.True(Plugin.Skipped(typeof(ItemMine), "AnimateLight"));
-        Assert.True(Plugin.Skipped(typeof(ItemGunMuzzleFlash), "ActivateAllEffects"));
-        Assert.True(Plugin.Skipped(typeof(ItemCartCannon), "ShootParticlesPlay"));
-        Assert.True(Plugin.Skipped(typeof(ItemLadder), "FlickerBridge"));
-        Assert.True(Plugin.Skipped(typeof(ItemOrb), "SphereAnimatePieces"));
-        Assert.True(Plugin.Skipped(typeof(PlayerAvatar), "FlashlightFlicker"));
-        Assert.True(Plugin.Skipped(typeof(FlashlightController), "FlickerSet"));
-        Assert.True(Plugin.Skipped(typeof(TruckHealer), "Heal"));
+        Plugin.AssertSkipped(typeof(ItemMine), "AnimateLight");
+        Plugin.AssertSkipped(typeof(ItemGunMuzzleFlash), "ActivateAllEffects");
+        Plugin.AssertSkipped(typeof(ItemCartCannon), "ShootParticlesPlay");
+        Plugin.AssertSkipped(typeof(ItemLadder), "FlickerBridge");
+        Plugin.AssertSkipped(typeof(ItemOrb), "SphereAnimatePieces");
+        Plugin.AssertSkipped(typeof(PlayerAvatar), "FlashlightFlicker");
+        Plugin.AssertSkipped(typeof(FlashlightController), "FlickerSet");
+        Plugin.AssertSkipped(typeof(TruckHealer), "Heal");
     }
 
     [Fact]
@@ -375,63 +378,63 @@ public class ItemTests
     {
         using Plugin plugin = new Plugin();
         ValuableWizardTimeGlass timeGlass = Plugin.Add<ValuableWizardTimeGlass>(null, "Time Glass");
-        ParticleSystem sand = Plugin.Add<ParticleSystem>(timeGlass.gameObject, "Sand");
+        ParticleSystem sand = Plugin.Add<ParticleSystem>(timeGlass, "Sand");
         TrapRadio radio = Plugin.Add<TrapRadio>(null, "Radio");
         radio.trapActive = true;
         ValuableBoombox boombox = Plugin.Add<ValuableBoombox>(null, "Boombox");
         ValuableObject burger = Plugin.Add<ValuableObject>(null, "Valuable Gem Burger");
-        MeshRenderer gem = Plugin.Add<MeshRenderer>(burger.gameObject, "Object/Mesh/Gem ");
+        MeshRenderer gem = Plugin.Add<MeshRenderer>(burger, "Object/Mesh/Gem ");
         ValuableObject uranium = Plugin.Add<ValuableObject>(null, "Valuable Uranium Mug");
-        MeshRenderer mug = Plugin.Add<MeshRenderer>(uranium.gameObject, "Mesh");
+        MeshRenderer mug = Plugin.Add<MeshRenderer>(uranium, "Mesh");
         GumballValuable gumball = Plugin.Add<GumballValuable>(null, "Gumball");
-        gumball.pointLight = Plugin.Add<Light>(gumball.gameObject, "Light");
-        gumball.particles = [Plugin.Add<ParticleSystem>(gumball.gameObject, "Lines"), Plugin.Add<ParticleSystem>(gumball.gameObject, "Spiral")];
+        gumball.pointLight = Plugin.Add<Light>(gumball, "Light");
+        gumball.particles = [Plugin.Add<ParticleSystem>(gumball, "Lines"), Plugin.Add<ParticleSystem>(gumball, "Spiral")];
         TrafficLightValuable trafficLight = Plugin.Add<TrafficLightValuable>(null, "Traffic Light");
-        trafficLight.zapParticles = Plugin.Add<ParticleSystem>(trafficLight.gameObject, "Zap");
-        trafficLight.zapLight = Plugin.Add<Light>(trafficLight.gameObject, "Zap Light");
+        trafficLight.zapParticles = Plugin.Add<ParticleSystem>(trafficLight, "Zap");
+        trafficLight.zapLight = Plugin.Add<Light>(trafficLight, "Zap Light");
         ValuableCamera valuableCamera = Plugin.Add<ValuableCamera>(null, "Camera");
-        Light cameraFlash = Plugin.Add<Light>(valuableCamera.gameObject, "Flash");
-        ParticleSystem cameraSmoke = Plugin.Add<ParticleSystem>(valuableCamera.gameObject, "Smoke");
+        Light cameraFlash = Plugin.Add<Light>(valuableCamera, "Flash");
+        ParticleSystem cameraSmoke = Plugin.Add<ParticleSystem>(valuableCamera, "Smoke");
         ValuableStarWand wand = Plugin.Awoken<ValuableStarWand>("Star Wand", star =>
         {
-            star.particle = Plugin.Add<ParticleSystem>(star.gameObject, "Stars");
-            Plugin.Add<ParticleSystem>(star.particle.gameObject, "Sparkle").gameObject.SetActive(false);
-            Plugin.Add<Light>(star.gameObject, "Star Light");
+            star.particle = Plugin.Add<ParticleSystem>(star, "Stars");
+            Plugin.Add<ParticleSystem>(star.particle, "Sparkle").gameObject.SetActive(false);
+            Plugin.Add<Light>(star, "Star Light");
         });
-        ValuableDesertPopcornStand popcorn = Plugin.Awoken<ValuableDesertPopcornStand>("Popcorn", stand => Plugin.Add<Light>(stand.gameObject, "Bulb"));
+        ValuableDesertPopcornStand popcorn = Plugin.Awoken<ValuableDesertPopcornStand>("Popcorn", stand => Plugin.Add<Light>(stand, "Bulb"));
         ValuableDesertEnergyCrystalChunk chunk = Plugin.Add<ValuableDesertEnergyCrystalChunk>(null, "Crystal Chunk");
-        Plugin.Add<ParticleSystem>(chunk.gameObject, "Electricity");
-        ValuableDesertExplosiveTower tower = Plugin.Awoken<ValuableDesertExplosiveTower>("Tower", valuable => Plugin.Add<ParticleSystem>(valuable.gameObject, "Electricity"));
+        Plugin.Add<ParticleSystem>(chunk, "Electricity");
+        ValuableDesertExplosiveTower tower = Plugin.Awoken<ValuableDesertExplosiveTower>("Tower", valuable => Plugin.Add<ParticleSystem>(valuable, "Electricity"));
         SemiAffectTorque torque = Plugin.Add<SemiAffectTorque>(null, "Torque");
         torque.gameObject.AddComponent<ParticleSystem>();
         SemiAffectZeroGravity zeroGravity = Item<SemiAffectZeroGravity>("Zero Gravity", "Glitter");
         ClownTrap clown = Plugin.Add<ClownTrap>(null, "Clown Trap");
-        MeshRenderer clownNose = Plugin.Add<MeshRenderer>(clown.gameObject, "Nose");
+        MeshRenderer clownNose = Plugin.Add<MeshRenderer>(clown, "Nose");
         clownNose.material = new Material(Shader.Find("Standard"));
         clownNose.material.EnableKeyword("_EMISSION");
         TrapTV tv = Item<TrapTV>("TV", "Screen");
         tv.TVScreen = tv.transform.Find("Screen").gameObject;
         ChargingStation station = Plugin.Add<ChargingStation>(null, "Charging Station");
-        station.lightParticle = Plugin.Add<ParticleSystem>(station.gameObject, "Light Particle");
-        station.fireflyParticles = Plugin.Add<ParticleSystem>(station.gameObject, "Fireflies");
-        Light stationLight = Plugin.Add<Light>(station.gameObject, "Station Light");
+        station.lightParticle = Plugin.Add<ParticleSystem>(station, "Light Particle");
+        station.fireflyParticles = Plugin.Add<ParticleSystem>(station, "Fireflies");
+        Light stationLight = Plugin.Add<Light>(station, "Station Light");
         FlatScreenTV flatScreen = Plugin.Add<FlatScreenTV>(null, "Flat Screen");
-        flatScreen.regularPlane = Plugin.Add<MeshRenderer>(flatScreen.gameObject, "Plane").transform;
+        flatScreen.regularPlane = Plugin.Add<MeshRenderer>(flatScreen, "Plane").transform;
         MuseumLaserLogic museumLaser = Plugin.Add<MuseumLaserLogic>(null, "Museum Laser");
-        ParticleSystem museumBeam = Plugin.Add<ParticleSystem>(museumLaser.gameObject, "Beam");
+        ParticleSystem museumBeam = Plugin.Add<ParticleSystem>(museumLaser, "Beam");
         DeathPitSaveEffect deathPit = Plugin.Add<DeathPitSaveEffect>(null, "Death Pit Save");
         Cauldron cauldron = Plugin.Add<Cauldron>(null, "Cauldron");
         cauldron.explosion = Item<MonoBehaviour>("Cauldron Explosion", "Fire", "Particle Impact").gameObject;
-        cauldron.lightGreen = Plugin.Add<Light>(cauldron.gameObject, "Green");
+        cauldron.lightGreen = Plugin.Add<Light>(cauldron, "Green");
         ExtractionHalloweenBeams beams = Plugin.Add<ExtractionHalloweenBeams>(null, "Halloween Beams");
         beams.beamMaterial = new Material(Shader.Find("Standard")) { mainTexture = new Texture() };
         LevitationSphere sphere = Plugin.Add<LevitationSphere>(null, "Levitation Sphere");
-        MeshRenderer box = Plugin.Add<MeshRenderer>(sphere.gameObject, "Box");
+        MeshRenderer box = Plugin.Add<MeshRenderer>(sphere, "Box");
         SemiLine line = Plugin.Add<SemiLine>(null, "Semi Line");
         PlayerDeathEffects death = Plugin.Add<PlayerDeathEffects>(null, "Death Effects");
         (death.bitWeakParticles, death.bitStrongParticles, death.fireParticles) =
-            (Plugin.Add<ParticleSystem>(death.gameObject, "Weak"), Plugin.Add<ParticleSystem>(death.gameObject, "Strong"), Plugin.Add<ParticleSystem>(death.gameObject, "Fire"));
-        death.deathLight = Plugin.Add<Light>(death.gameObject, "Death Light");
+            (Plugin.Add<ParticleSystem>(death, "Weak"), Plugin.Add<ParticleSystem>(death, "Strong"), Plugin.Add<ParticleSystem>(death, "Fire"));
+        death.deathLight = Plugin.Add<Light>(death, "Death Light");
         ParticlePrefabExplosion explosion = Item<ParticlePrefabExplosion>("Part Prefab Explosion", "Point Light", "Fire");
         PlayerAvatarOverchargeVisuals overcharge = Item<PlayerAvatarOverchargeVisuals>("Overcharge Visuals", "PlayerAvatar Overcharge Particles", "PlayerAvatar Overcharge Light");
         PhysGrabBeam beam = Plugin.Add<PhysGrabBeam>(null, "Grab Beam");
@@ -481,7 +484,7 @@ public class ItemTests
         Assert.False(chunk.GetComponentsInChildren<ParticleSystem>()[0].emission.enabled);
         Assert.False(tower.GetComponentsInChildren<ParticleSystem>()[0].emission.enabled);
         Assert.False(torque.GetComponent<ParticleSystem>().emission.enabled);
-        AssertOff(zeroGravity, "Glitter");
+        Plugin.AssertOff(zeroGravity, "Glitter");
         Assert.False(clownNose.material.IsKeywordEnabled("_EMISSION"));
         Assert.False(tv.TVScreen.activeSelf);
         Assert.False(station.lightParticle.emission.enabled || station.fireflyParticles.emission.enabled);
@@ -490,27 +493,27 @@ public class ItemTests
         Assert.False(flatScreen.regularPlane.GetComponent<MeshRenderer>().enabled);
         Assert.False(museumBeam.emission.enabled);
         Assert.False(deathPit.gameObject);
-        AssertOff(cauldron.explosion.transform, "Fire", "Particle Impact");
+        Plugin.AssertOff(cauldron.explosion.transform, "Fire", "Particle Impact");
         Assert.Equal(Color.clear, cauldron.lightGreen.color);
         Assert.Equal(999f, beams.beamMaterial.mainTexture.mipMapBias);
         Assert.False(box.enabled);
         Assert.False(line.gameObject.activeSelf);
         Assert.False(death.bitWeakParticles.emission.enabled || death.bitStrongParticles.emission.enabled || death.fireParticles.emission.enabled);
         Assert.Equal(Color.clear, death.deathLight.color);
-        AssertOff(explosion, "Point Light", "Fire");
-        AssertOff(overcharge, "PlayerAvatar Overcharge Particles", "PlayerAvatar Overcharge Light");
+        Plugin.AssertOff(explosion, "Point Light", "Fire");
+        Plugin.AssertOff(overcharge, "PlayerAvatar Overcharge Particles", "PlayerAvatar Overcharge Light");
         Assert.False(overcharge.enabled);
-        AssertOff(beam.overchargeImpact, impactParts);
-        Assert.True(Plugin.Skipped(typeof(IceSawValuable), "TrapActivate"));
-        Assert.True(Plugin.Skipped(typeof(PowerCrystalValuable), "GlowDim", "GlowMed", "GlowStrong"));
-        Assert.True(Plugin.Skipped(typeof(BlenderValuable), "Update"));
-        Assert.True(Plugin.Skipped(typeof(GumballValuable), "OpenEyes"));
-        Assert.True(Plugin.Skipped(typeof(ValuableFlashlight), "ImpactFlicker"));
-        Assert.True(Plugin.Skipped(typeof(ValuableDesertEnergyCrystalChunk), "VisualGlowLogic", "WiggleCrystalsLogic"));
-        Assert.True(Plugin.Skipped(typeof(MusicBoxTrap), "MusicBoxStart"));
-        Assert.True(Plugin.Skipped(typeof(MuseumLaserLogic), "SetLightIntensities", "LaserVisuals"));
-        Assert.True(Plugin.Skipped(typeof(ExtractionHalloweenBeams), "SummonFlashTick"));
-        Assert.True(Plugin.Skipped(typeof(CosmeticWorldObject), "BlinkLogic"));
-        Assert.True(Plugin.Skipped(typeof(LineBetweenTwoPoints), "DrawLine"));
+        Plugin.AssertOff(beam.overchargeImpact, impactParts);
+        Plugin.AssertSkipped(typeof(IceSawValuable), "TrapActivate");
+        Plugin.AssertSkipped(typeof(PowerCrystalValuable), "GlowDim", "GlowMed", "GlowStrong");
+        Plugin.AssertSkipped(typeof(BlenderValuable), "Update");
+        Plugin.AssertSkipped(typeof(GumballValuable), "OpenEyes");
+        Plugin.AssertSkipped(typeof(ValuableFlashlight), "ImpactFlicker");
+        Plugin.AssertSkipped(typeof(ValuableDesertEnergyCrystalChunk), "VisualGlowLogic", "WiggleCrystalsLogic");
+        Plugin.AssertSkipped(typeof(MusicBoxTrap), "MusicBoxStart");
+        Plugin.AssertSkipped(typeof(MuseumLaserLogic), "SetLightIntensities", "LaserVisuals");
+        Plugin.AssertSkipped(typeof(ExtractionHalloweenBeams), "SummonFlashTick");
+        Plugin.AssertSkipped(typeof(CosmeticWorldObject), "BlinkLogic");
+        Plugin.AssertSkipped(typeof(LineBetweenTwoPoints), "DrawLine");
     }
 }

@@ -14,7 +14,7 @@ public class MenuTests
         {
             MenuPage page = Plugin.Add<MenuPage>(null, name);
             page.menuPageIndex = index;
-            Plugin.Add<Image>(page.gameObject, "Save File Info/Panel");
+            Plugin.Add<Image>(page, "Save File Info/Panel");
             menuManager.menuPages.Add(page);
         }
         return menuManager;
@@ -24,9 +24,9 @@ public class MenuTests
     {
         BatteryVisualLogic battery = Plugin.Add<BatteryVisualLogic>(null, "Battery Visual");
         battery.batteryIsOutWarning = warning;
-        battery.batteryOutVisual = Plugin.Make(battery.gameObject, "Battery Out");
+        battery.batteryOutVisual = Plugin.Make(battery, "Battery Out");
         battery.batteryOutVisual.SetActive(false);
-        battery.batteryBorderMain = Plugin.Add<Image>(battery.gameObject, "Border");
+        battery.batteryBorderMain = Plugin.Add<Image>(battery, "Border");
         battery.batteryBorderMain.color = new Color(1f, 1f, 1f);
         return battery;
     }
@@ -34,7 +34,7 @@ public class MenuTests
     private static OverchargeRoundBarUI OverchargeBar(float fill)
     {
         OverchargeRoundBarUI bar = Plugin.Add<OverchargeRoundBarUI>(null, "Overcharge");
-        bar.roundBarObject = Plugin.Make(bar.gameObject, "Round Bar");
+        bar.roundBarObject = Plugin.Make(bar, "Round Bar");
         bar.roundBar = bar.roundBarObject.AddComponent<Image>();
         bar.roundBar.fillAmount = fill;
         return bar;
@@ -46,15 +46,15 @@ public class MenuTests
         using Plugin plugin = new Plugin();
         MenuManager menuManager = Pages();
         MenuTextInput input = Plugin.Add<MenuTextInput>(null, "Text Input");
-        input.textCursor = Plugin.Add<Image>(input.gameObject, "Cursor");
+        input.textCursor = Plugin.Add<Image>(input, "Cursor");
         MenuElementRegion region = Plugin.Add<MenuElementRegion>(null, "Region");
-        region.fadePanel = Plugin.Add<Image>(region.gameObject, "Fade");
+        region.fadePanel = Plugin.Add<Image>(region, "Fade");
         DataDirector dataDirector = Plugin.Add<DataDirector>(null, "Data Director");
         SemiUI semiUI = Plugin.Add<SemiUI>(null, "Semi UI");
         ValueScreen screen = Plugin.Add<ValueScreen>(null, "Value Screen");
-        screen.displayText = Plugin.Add<TextMeshPro>(screen.gameObject, "Display");
+        screen.displayText = Plugin.Add<TextMeshPro>(screen, "Display");
         screen.displayText.text = "$1K";
-        Plugin.Add<TextMeshPro>(screen.gameObject, "Display/Shadow").text = "$2K";
+        Plugin.Add<TextMeshPro>(screen, "Display/Shadow").text = "$2K";
         OverchargeRoundBarUI bar = OverchargeBar(0.5f);
         bar.roundBarObject.transform.localScale = Vector3.zero;
         BatteryVisualLogic battery = Battery(true);
@@ -86,12 +86,12 @@ public class MenuTests
         Assert.True(battery.batteryOutVisual.activeSelf);
         Assert.Equal(new Color(1f, 0f, 0f, 1f), battery.batteryBorderMain.color);
         Assert.False(barEffect.gameObject.activeSelf);
-        Assert.True(Plugin.Skipped(typeof(SemiUI), "SemiUISpringScale", "SemiUITextFlashColor"));
-        Assert.True(Plugin.Skipped(typeof(BatteryVisualLogic), "BatteryVisualBounce", "BatteryChargeVisuals"));
-        Assert.True(Plugin.Skipped(typeof(MenuSelectionBox), "MenuSelectionBoxSetTarget"));
-        Assert.True(Plugin.Skipped(typeof(MenuElementAnimations), "UIAniNewInitialPosition", "UIAniNudgeX", "UIAniNudgeY", "UIAniRotate", "UIAniScale"));
-        Assert.True(Plugin.Skipped(typeof(OverchargeRoundBarUI), "FlashColorLogic"));
-        Assert.True(Plugin.Skipped(typeof(ArenaMessageUI), "ArenaText"));
+        Plugin.AssertSkipped(typeof(SemiUI), "SemiUISpringScale", "SemiUITextFlashColor");
+        Plugin.AssertSkipped(typeof(BatteryVisualLogic), "BatteryVisualBounce", "BatteryChargeVisuals");
+        Plugin.AssertSkipped(typeof(MenuSelectionBox), "MenuSelectionBoxSetTarget");
+        Plugin.AssertSkipped(typeof(MenuElementAnimations), "UIAniNewInitialPosition", "UIAniNudgeX", "UIAniNudgeY", "UIAniRotate", "UIAniScale");
+        Plugin.AssertSkipped(typeof(OverchargeRoundBarUI), "FlashColorLogic");
+        Plugin.AssertSkipped(typeof(ArenaMessageUI), "ArenaText");
     }
 
     [Fact]

@@ -37,18 +37,19 @@ public sealed class Plugin : IDisposable
 
     public EpiVision Instance { get; }
 
-    public static bool Patched(Type type, string method, params Type[] parameters)
+    public static bool Patched(Type type, string method)
     {
-        MethodInfo original = AccessTools.Method(type, method, parameters.Length == 0 ? null : parameters);
-        return Harmony.GetPatchInfo(original)?.Owners.Contains(EpiVision.PLUGIN_GUID) == true;
+        return Harmony.GetPatchInfo(AccessTools.Method(type, method))?.Owners.Contains(EpiVision.PLUGIN_GUID) == true;
     }
 
-    /// <summary>
-    /// Whether each named method of type carries the plugin's prefix and that prefix skips it.
-    /// </summary>
-    public static bool Skipped(Type type, params string[] methods)
+    public static void AssertSkipped(Type type, params string[] methods)
     {
-        return methods.All(method => Prefix(type, method, null) == false);
+        Assert.All(methods, method => Assert.False(Prefix(type, method, null) ?? true, method));
+    }
+
+    public static void AssertOff(Component owner, params string[] paths)
+    {
+        Assert.All(paths, path => Assert.False(owner.transform.Find(path).gameObject.activeSelf, path));
     }
 
     /// <summary>
@@ -57,33 +58,29 @@ public sealed class Plugin : IDisposable
     public static bool? Prefix(Type type, string method, object instance)
     {
         Patch prefix = Harmony.GetPatchInfo(AccessTools.Method(type, method))?.Prefixes.SingleOrDefault(patch => patch.owner == EpiVision.PLUGIN_GUID);
-        object[] arguments = new object[prefix?.PatchMethod.GetParameters().Length ?? 0];
-        if (instance != null)
-        {
-            arguments[0] = instance;
-        }
-        return (bool?)prefix?.PatchMethod.Invoke(null, arguments);
+        return (bool?)prefix?.PatchMethod.Invoke(null, prefix.PatchMethod.GetParameters().Length > 0 ? [instance] : []);
     }
 
     /// <summary>
     /// Finds or makes the objects along a '/'-separated path under parent (from the roots where null).
     /// </summary>
-    public static GameObject Make(GameObject parent, string path)
+    public static GameObject Make(UnityEngine.Object parent, string path)
     {
+        GameObject node = parent as GameObject ?? (parent as Component)?.gameObject;
         foreach (string name in path.Split('/'))
         {
-            Transform found = parent == null ? GameObject.Find(name)?.transform : parent.transform.Find(name);
+            Transform found = node == null ? GameObject.Find(name)?.transform : node.transform.Find(name);
             GameObject next = found != null ? found.gameObject : new GameObject(name);
-            if (parent != null && found == null)
+            if (node != null && found == null)
             {
-                next.transform.parent = parent.transform;
+                next.transform.parent = node.transform;
             }
-            parent = next;
+            node = next;
         }
-        return parent;
+        return node;
     }
 
-    public static T Add<T>(GameObject parent, string path) where T : Component, new()
+    public static T Add<T>(UnityEngine.Object parent, string path) where T : Component, new()
     {
         return Make(parent, path).AddComponent<T>();
     }
@@ -93,7 +90,7 @@ public sealed class Plugin : IDisposable
     /// </summary>
     public static T Awoken<T>(string name, System.Action<T> setUp) where T : MonoBehaviour, new()
     {
-        GameObject gameObject = Plugin.Make(null, name);
+        GameObject gameObject = Make(null, name);
         gameObject.SetActive(false);
         T component = gameObject.AddComponent<T>();
         setUp(component);

@@ -189,17 +189,17 @@ public class ItemTests
         ParticleSystem teleport = Plugin.Add<ParticleSystem>(AssetManager.instance.prefabTeleportEffect, "Swirl");
         ParticleSystem uranium = Plugin.Add<ParticleSystem>(null, "Valuable Uranium/Glow");
         GameObject crate = ExplosionPrefab("Crate");
-        Light crateLight = crate.GetComponentsInChildren<Light>()[0];
+        Light explosionLight = ExplosionPrefab("Explosion Small").GetComponentsInChildren<Light>()[0];
 
         Object.Instantiate(AssetManager.instance.prefabTeleportEffect, default, default);
         Object.Instantiate(uranium.transform.parent.gameObject, default, default);
         Object.Instantiate(crate, default, default);
+        Light copiedLight = (Light)Object.Instantiate(explosionLight, default, default);
 
-        Assert.Same(crateLight, Object.Instantiate(crateLight, default, default));
         Assert.Null(Object.Instantiate(null, default, default));
         Assert.False(teleport.emission.enabled || uranium.emission.enabled);
         Assert.True(crate.transform.Find("Fire").GetComponent<ParticleSystem>().emission.enabled);
-        Assert.True(crateLight.enabled);
+        Assert.True(explosionLight.enabled && copiedLight.enabled);
     }
 
     [Fact]

@@ -52,18 +52,14 @@ public sealed class Plugin : IDisposable
         Assert.All(paths, path => Assert.False(owner.transform.Find(path).gameObject.activeSelf, path));
     }
 
-    /// <summary>
-    /// What the plugin's prefix on the method answers for instance (null where it has none).
-    /// </summary>
+    // What the plugin's prefix on the method answers for instance (null where it has none).
     public static bool? Prefix(Type type, string method, object instance)
     {
         Patch prefix = Harmony.GetPatchInfo(AccessTools.Method(type, method))?.Prefixes.SingleOrDefault(patch => patch.owner == EpiVision.PLUGIN_GUID);
         return (bool?)prefix?.PatchMethod.Invoke(null, prefix.PatchMethod.GetParameters().Length > 0 ? [instance] : []);
     }
 
-    /// <summary>
-    /// Finds or makes the objects along a '/'-separated path under parent (from the roots where null).
-    /// </summary>
+    // Finds or makes the objects along a '/'-separated path under parent (from the roots where null).
     public static GameObject Make(UnityEngine.Object parent, string path)
     {
         GameObject node = parent as GameObject ?? (parent as Component)?.gameObject;

@@ -41,15 +41,15 @@ public class Object
     }
 
     /// <summary>
-    /// Copies a GameObject with its children and components; fields that point into the copied
-    /// hierarchy are pointed at their copies, as Unity does.
+    /// Copies a GameObject, or a component's GameObject, with its children and components; fields
+    /// that point into the copied hierarchy are pointed at their copies, as Unity does.
     /// </summary>
     public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
     {
-        GameObject source = original as GameObject;
+        GameObject source = original as GameObject ?? (original as Component)?.gameObject;
         if (source == null)
         {
-            return original;
+            return null;
         }
         Dictionary<Object, Object> copies = new Dictionary<Object, Object>();
         GameObject copy = CopyHierarchy(source, null, copies);
@@ -66,7 +66,7 @@ public class Object
                 }
             }
         }
-        return copy;
+        return copies[original];
     }
 
     private static GameObject CopyHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> copies)

@@ -34,8 +34,8 @@ public class FlashlightTests
         using Plugin plugin = new Plugin();
         GameDirector director = Plugin.Add<GameDirector>(null, "Game Director");
         FlashlightController flashlight = Player(director, "Player", true);
-        FlashlightLightAim aim = Plugin.Add<FlashlightLightAim>(flashlight, "Aim");
-        aim.gameObject.SetActive(false);
+        FlashlightLightAim aim = Plugin.Add<FlashlightLightAim>(null, "Other Avatar/Aim");
+        aim.transform.parent.gameObject.SetActive(false);
         plugin.Instance.flashlightOn = true;
 
         Plugin.Add<LevelGenerator>(null, "Level Generator").PlayerSpawn();

@@ -5,8 +5,5 @@ public class ManualLogSource
 {
     public ManualLogSource(string sourceName)
     {
-        SourceName = sourceName;
     }
-
-    public string SourceName { get; }
 }

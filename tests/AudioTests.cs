@@ -23,7 +23,7 @@ public class AudioTests
     [Fact]
     public void ListedSoundsAreRefusedAndLoopsMuted()
     {
-        using Plugin plugin = new Plugin(PhotosensitivityOff);
+        using Plugin plugin = new Plugin(PhotosensitivityOff, "Motion sensitivity features = false", "Toggle flashlight = false", "Turn lights back on = false");
         AudioSource[] listed = Enumerable.Range(0, 5).Select(_ => Source("fire loop")).ToArray();
         AudioSource other = Source("door creak");
         AudioSource none = Source(null);

@@ -41,7 +41,7 @@ public class LightsTests
     [Fact]
     public void LevelLoadTurnsPropLightsOn()
     {
-        using Plugin plugin = new Plugin("Photosensitivity features = false", "Motion sensitivity features = false");
+        using Plugin plugin = new Plugin("Photosensitivity features = false", "Motion sensitivity features = false", "Toggle flashlight = false");
         Light[] lights = DarkLevel();
 
         Plugin.Add<LoadingUI>(null, "Loading UI").LevelAnimationStart();

@@ -320,7 +320,8 @@ public class EpiVision : BaseUnityPlugin {
 
         // Both postfixes branch on the individual settings inside; this condition only decides
         // whether they are attached at all.
-        if (PhotosensitivitySetting.Value || ToggleFlashlightSetting.Value || MotionSensitivitySetting.Value) {
+        if (PhotosensitivitySetting.Value || ToggleFlashlightSetting.Value || MotionSensitivitySetting.Value
+            || MusicogenicSetting.Value || TurnLightsBackOnSetting.Value) {
             Harmony.PatchAll(typeof(LoadingUILevelAnimationStart));
             Harmony.PatchAll(typeof(LevelGeneratorPlayerSpawn));
         }

@@ -707,7 +707,7 @@ namespace EpiVision.Patches
     [HarmonyPatch(typeof(MuseumLaserLogic), "StatePoweringUp")]
     public static class MuseumLaserLogicStart
     {
-        public static void Postfix(ParticleSystem __instance)
+        public static void Postfix(MuseumLaserLogic __instance)
         {
             List<ParticleSystem> particles = __instance.GetComponentsInChildren<ParticleSystem>(true).ToList();
             foreach (ParticleSystem p in particles)

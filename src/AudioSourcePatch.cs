@@ -48,8 +48,8 @@ namespace EpiVision.Patches
         private static bool PlaySourceClip_Patch(AudioSource __instance, ref AudioSource source, ref AudioClip clip)
         {
             bool play = true;
-            bool play2 = true;
-            bool play3 = true;
+            bool playSource = true;
+            bool playClip = true;
 
             // With no clip assigned there is no name to match, so this check leaves the call
             // allowed.
@@ -61,20 +61,20 @@ namespace EpiVision.Patches
 
             if (source != null && source.clip != null)
             {
-                play2 = CheckIfMute(source.clip.name);
+                playSource = CheckIfMute(source.clip.name);
                 source.clip = CheckIfReplace(source.clip.name, source.clip);
             }
 
             if (clip != null)
             {
-                play3 = CheckIfMute(clip.name);
+                playClip = CheckIfMute(clip.name);
                 clip = CheckIfReplace(clip.name, clip);
             }
 
             // Any one of the three checks can block the call. A one-shot of an allowed clip is
             // still skipped when the source's own assigned clip is on the list, and the other way
             // round.
-            return play && play2 && play3;
+            return play && playSource && playClip;
         }
 
         /// <summary>
@@ -87,7 +87,7 @@ namespace EpiVision.Patches
         private static bool PlaySource_Patch(AudioSource __instance, ref AudioSource source)
         {
             bool play = true;
-            bool play2 = true;
+            bool playSource = true;
 
             if (__instance != null && __instance.clip != null)
             {
@@ -97,11 +97,11 @@ namespace EpiVision.Patches
 
             if (source != null && source.clip != null)
             {
-                play2 = CheckIfMute(source.clip.name);
+                playSource = CheckIfMute(source.clip.name);
                 source.clip = CheckIfReplace(source.clip.name, source.clip);
             }
 
-            return play && play2;
+            return play && playSource;
         }
 
         /// <summary>
@@ -116,7 +116,7 @@ namespace EpiVision.Patches
         private static bool PlayClip_Patch(AudioSource __instance, ref AudioClip clip)
         {
             bool play = true;
-            bool play2 = true;
+            bool playClip = true;
 
             if (__instance != null && __instance.clip != null)
             {
@@ -128,17 +128,16 @@ namespace EpiVision.Patches
             // receives in place of the caller's argument.
             if (clip != null)
             {
-                play2 = CheckIfMute(clip.name);
+                playClip = CheckIfMute(clip.name);
                 clip = CheckIfReplace(clip.name, clip);
             }
 
-            return play && play2;
+            return play && playClip;
         }
 
         private static AudioClip CheckIfReplace(string name, AudioClip clip)
         {
-            AudioClip clip2 = clip;
-            return clip2;
+            return clip;
         }
 
         /// <summary>

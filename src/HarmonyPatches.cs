@@ -321,10 +321,10 @@ namespace EpiVision.Patches
         {
             // Only the first thruster is null-checked. When it exists, the other two paths are
             // assumed to exist as well.
-            var portal = __instance.gameObject.transform.Find("Mesh/Thrust Scale");
-            if (portal != null)
+            var thrust = __instance.gameObject.transform.Find("Mesh/Thrust Scale");
+            if (thrust != null)
             {
-                portal.gameObject.SetActive(false);
+                thrust.gameObject.SetActive(false);
                 __instance.gameObject.transform.Find("Mesh/Thrust Scale (2)").gameObject.SetActive(false);
                 __instance.gameObject.transform.Find("Mesh/Steering/Thrust Scale (1)").gameObject.SetActive(false);
             }
@@ -337,10 +337,10 @@ namespace EpiVision.Patches
         {
             ////staff stuff
 
-            var lightsmallll = __instance.transform.Find("Light - Small Lamp");
+            var smallLamp = __instance.transform.Find("Light - Small Lamp");
             // Each Find result is used without a check, so a missing child throws and the later
             // steps in this method are skipped.
-            lightsmallll.gameObject.SetActive(false);
+            smallLamp.gameObject.SetActive(false);
 
             var denyparticle = __instance.transform.Find("Deny Particles");
             denyparticle.gameObject.SetActive(false);
@@ -364,11 +364,11 @@ namespace EpiVision.Patches
 
             ////on-hit prefab
 
-            var suckparticles = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Suck Particles Loop");
-            suckparticles.gameObject.SetActive(false);
+            var suckLoop = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Suck Particles Loop");
+            suckLoop.gameObject.SetActive(false);
 
-            var sparticles = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Suck Particles Loop 2");
-            sparticles.gameObject.SetActive(false);
+            var suckLoop2 = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Suck Particles Loop 2");
+            suckLoop2.gameObject.SetActive(false);
 
             var suck = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Suck Particles");
             suck.gameObject.SetActive(false);
@@ -376,8 +376,8 @@ namespace EpiVision.Patches
             var suckBuildup = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Suck Particles Buildup");
             suckBuildup.gameObject.SetActive(false);
 
-            var tpw = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Particle Shockwave");
-            tpw.gameObject.SetActive(false);
+            var shockwave = __instance.prefabToInstantiateOnHit.Prefab.gameObject.transform.Find("Buildup/Particle Shockwave");
+            shockwave.gameObject.SetActive(false);
 
             ////staff owner
 

@@ -254,12 +254,12 @@ namespace EpiVision.Patches
             // Only active mesh renderers under the object receive the flat colour.
             if (__instance.name.Contains("Uranium"))
             {
-                Material redMaterial = new Material(Shader.Find("Standard"));
-                redMaterial.color = new Color(0f, 0.7f, 0f, 1f);
+                Material greenMaterial = new Material(Shader.Find("Standard"));
+                greenMaterial.color = new Color(0f, 0.7f, 0f, 1f);
                 MeshRenderer[] renderers = __instance.GetComponentsInChildren<MeshRenderer>();
                 foreach (MeshRenderer rend in renderers)
                 {
-                    rend.material = redMaterial;
+                    rend.material = greenMaterial;
                 }
             }
         }
@@ -289,7 +289,7 @@ namespace EpiVision.Patches
                 Transform hitEffectLight = hitEffect.Find("Hit Light");
                 Light hitLight = hitEffectLight.GetComponent<Light>();
                 hitLight.color = Color.clear;
-                Transform extraParticles = hitEffect.transform.Find("Extra Particles");
+                Transform extraParticles = hitEffect.Find("Extra Particles");
                 if (extraParticles != null)
                 {
                     List<ParticleSystem> particles = extraParticles.GetComponentsInChildren<ParticleSystem>(true).ToList();
@@ -302,13 +302,13 @@ namespace EpiVision.Patches
                     // particles stay off even if something reactivates the object.
                     extraParticles.gameObject.SetActive(false);
                 }
-                Transform particlePrefabExplosion = hitEffect.transform.Find("Part Prefab Explosion");
+                Transform particlePrefabExplosion = hitEffect.Find("Part Prefab Explosion");
                 if (particlePrefabExplosion != null)
                 {
                     particlePrefabExplosion.Find("Point Light").gameObject.SetActive(false);
                     particlePrefabExplosion.Find("Fire").gameObject.SetActive(false);
                 }
-                Transform particleSparks = hitEffect.transform.Find("Particle Sparks");
+                Transform particleSparks = hitEffect.Find("Particle Sparks");
                 if (particleSparks != null)
                 {
                     ParticleSystem particle = particleSparks.GetComponent<ParticleSystem>();
@@ -316,7 +316,7 @@ namespace EpiVision.Patches
                     emission.enabled = false;
                     particleSparks.gameObject.SetActive(false);
                 }
-                Transform particleSmoke = hitEffect.transform.Find("Particle Smoke");
+                Transform particleSmoke = hitEffect.Find("Particle Smoke");
                 if (particleSmoke != null)
                 {
                     ParticleSystem particle = particleSmoke.GetComponent<ParticleSystem>();
@@ -324,7 +324,7 @@ namespace EpiVision.Patches
                     emission.enabled = false;
                     particleSmoke.gameObject.SetActive(false);
                 }
-                Transform particleImpact = hitEffect.transform.Find("Particle Impact");
+                Transform particleImpact = hitEffect.Find("Particle Impact");
                 if (particleImpact != null)
                 {
                     ParticleSystem particle = particleImpact.GetComponent<ParticleSystem>();
@@ -712,8 +712,8 @@ namespace EpiVision.Patches
             List<ParticleSystem> particles = __instance.GetComponentsInChildren<ParticleSystem>(true).ToList();
             foreach (ParticleSystem p in particles)
             {
-                ParticleSystem.EmissionModule emission2 = p.emission;
-                emission2.enabled = false;
+                ParticleSystem.EmissionModule emission = p.emission;
+                emission.enabled = false;
             }
         }
     }

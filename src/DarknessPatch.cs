@@ -657,7 +657,7 @@ namespace EpiVision.Patches
             if (___batteryIsOutWarning)
             {
                 __instance.batteryOutVisual.SetActive(true);
-                __instance.batteryBorderMain.color = new Color(1f, 0, 0, 1f);
+                __instance.batteryBorderMain.color = Color.red;
             }
         }
     }

@@ -194,8 +194,8 @@ public static class LevelGeneratorPlayerSpawn {
                 beam.gameObject.GetComponent<LineRenderer>().startColor = new Color(1f, 1f, 1f, 0.1f);
                 beam.gameObject.GetComponent<LineRenderer>().endColor = new Color(1f, 1f, 1f, 0.1f);
 
-                beam.lineRendererOverCharge.startColor = new Color(0f, 0f ,0f, 0f);
-                beam.lineRendererOverCharge.endColor = new Color(0f, 0f ,0f, 0f);
+                beam.lineRendererOverCharge.startColor = Color.clear;
+                beam.lineRendererOverCharge.endColor = Color.clear;
             }
         }
 

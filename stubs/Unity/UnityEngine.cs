@@ -324,6 +324,8 @@ public struct Color
     public static Color clear => new Color(0f, 0f, 0f, 0f);
 
     public static Color black => new Color(0f, 0f, 0f, 1f);
+
+    public static Color red => new Color(1f, 0f, 0f, 1f);
 }
 
 public class AnimationCurve

@@ -11,12 +11,12 @@ public static class StartRoomStart
         var music1 = __instance.transform.Find("Truck Shop/Audio Loop Distance");
         if (music1 != null)
         {
-            __instance.transform.Find("Truck Shop/Audio Loop Distance").gameObject.SetActive(false);
+            music1.gameObject.SetActive(false);
         }
         var music2 = __instance.transform.Find("Grass/Truck Shop/Audio Loop Distance");
         if (music2 != null)
         {
-            __instance.transform.Find("Grass/Truck Shop/Audio Loop Distance").gameObject.SetActive(false);
+            music2.gameObject.SetActive(false);
         }
     }
 }

@@ -61,8 +61,6 @@ public static class ObjectInstantiate
             }
         }
 
-        original = instance;
-
         if (instance.name.Contains("Uranium"))
         {
             IEnumerable<ParticleSystem> particles = instance.GetComponentsInChildren<ParticleSystem>(true);
